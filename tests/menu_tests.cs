@@ -1,0 +1,120 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class menu_tests
+{
+    readonly StringWriter output = new StringWriter();
+
+    public menu_tests()
+    {
+        File.Delete("player_prefs.txt");
+        System.Console.SetOut(output);
+        GameManager1.make_weapon_selection = false;
+        read_date.dev_release = true;
+    }
+
+    static main_menu_1 launch()
+    {
+        var menu = menu_scene.build();
+        menu.SendMessage("Start");
+        return menu;
+    }
+
+    static void shown(bool expected, params GameObject[] objects)
+    {
+        foreach (var o in objects) Assert.Equal(expected, o.activeInHierarchy);
+    }
+
+    [Fact]
+    public void launch_stores_supplies_once_and_picks_the_panel()
+    {
+        var menu = launch();
+        foreach (var (key, value) in new[] { ("total_coins", 5), ("air_strike_count", 2), ("medic_pack_count", 2), ("rate_us_pressed", 0), ("tut", 0), ("levels_unlocked", 1) })
+            Assert.Equal(value, PlayerPrefs.GetInt(key));
+        shown(true, menu.languages_panel, menu.env_obj);
+        shown(false, menu.main_menu_panel);
+        PlayerPrefs.SetInt("total_coins", 9);
+        PlayerPrefs.SetString("Music", "yes");
+        menu = launch();
+        Assert.Equal(9, PlayerPrefs.GetInt("total_coins"));
+        shown(true, menu.main_menu_panel, menu.adv_panel);
+        menu.music_clicked(menu.settings_music_btn[0]);
+        Assert.Equal("no", PlayerPrefs.GetString("Music"));
+        menu = menu_scene.build();
+        menu.env_obj = null;
+        menu.SendMessage("Start");
+        Assert.Contains("main_menu env_obj is missing", output.ToString());
+    }
+
+    [Fact]
+    public void language_is_stored_and_can_be_changed_again()
+    {
+        var menu = launch();
+        menu.language_selection_panel(3);
+        Assert.Equal(3, PlayerPrefs.GetInt("language_selected"));
+        Assert.Equal(3, language_changer.language_number);
+        shown(true, menu.main_menu_panel);
+        menu.language_change();
+        shown(true, menu.languages_panel);
+        shown(false, menu.main_menu_panel);
+    }
+
+    [Fact]
+    public void play_picks_mission_and_level_and_goes_back()
+    {
+        var menu = launch();
+        menu.play_btn_presssed();
+        menu.mission_btn_pressed(2);
+        menu.level_btn_pressed(5);
+        Assert.Equal(65, GameManager.level_no);
+        shown(true, menu.Weapon_Selection);
+        menu.back_of_level_selection_pressed();
+        shown(true, menu.mission_selection_panel);
+        menu.back_of_mission_pressed();
+        shown(true, menu.main_menu_panel);
+        shown(false, menu.mission_selection_panel);
+    }
+
+    [Fact]
+    public void settings_toggle_music_and_sound_on_either_button()
+    {
+        var menu = launch();
+        menu.setting_btn_pressed();
+        shown(true, menu.setting_menu_panel);
+        menu.music_clicked(menu.settings_music_btn[0]);
+        Assert.True(PlayerPrefs.GetString("Music") == "yes" && GameManager1.isMusicMute);
+        menu.music_clicked(menu.settings_music_btn[1]);
+        Assert.True(PlayerPrefs.GetString("Music") == "no" && !GameManager1.isMusicMute);
+        menu.sound_clicked(menu.settings_sound_btn[1]);
+        Assert.True(PlayerPrefs.GetString("Sound") == "yes" && GameManager1.isSoundMute);
+        Assert.Equal(Color.black, menu.settings_sound_btn[1].GetComponent<Image>().color);
+        menu.back_of_setting_pressed();
+        shown(true, menu.main_menu_panel);
+        shown(false, menu.setting_menu_panel);
+    }
+
+    [Fact]
+    public void links_open_their_addresses()
+    {
+        var menu = launch();
+        menu.rate_us_btn_pressed();
+        menu.more_game_pressed();
+        menu.open_more_games1();
+        menu.privacy_btn();
+        menu.fb_btn();
+        Assert.Equal(1, PlayerPrefs.GetInt("rate_us_pressed"));
+        foreach (var link in new[] { links.rate_us_link, links.more_games_link, links.more_games_link1, links.privacy_link, links.fb_link })
+            Assert.Contains("open " + link + "\n", output.ToString());
+    }
+
+    [Fact]
+    public void coins_add_shows_not_enough_panel()
+    {
+        var menu = launch();
+        menu.coins_add_pressed();
+        shown(true, menu.not_enough_panel);
+        shown(false, menu.adv_panel);
+    }
+}
