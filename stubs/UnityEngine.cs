@@ -80,6 +80,11 @@ namespace UnityEngine
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
+    public class AudioSource : Behaviour
+    {
+        public void Play() => Debug.Log("sound played on " + gameObject.name);
+    }
+
     // Kept in a file, so that a later run sees what an earlier one stored, as on a device.
     public static class PlayerPrefs
     {
