@@ -12,6 +12,7 @@ public static class menu_scene
     {
         GameObject.scene.Clear();
         var menu = new GameObject("main_menu").AddComponent<main_menu_1>();
+        new GameObject("share").AddComponent<Share>();
         foreach (var field in typeof(main_menu_1).GetFields())
         {
             if (field.FieldType == typeof(GameObject))
@@ -27,7 +28,10 @@ public static class menu_scene
         }
         var main_camera = new GameObject("main_camera") { tag = "MainCamera" };
         main_camera.AddComponent<Camera>();
+        main_camera.AddComponent<click_sound>().click_audio = main_camera.AddComponent<AudioSource>();
         menu.store_panel.tag = "store";
+        menu.store_panel.AddComponent<store>().prev_panel = menu.main_menu_panel;
+        new GameObject("ads") { tag = "ads_obj" }.AddComponent<ads>();
         return menu;
     }
 
