@@ -117,4 +117,75 @@ public class menu_tests
         shown(true, menu.not_enough_panel);
         shown(false, menu.adv_panel);
     }
+
+    int printed(string text) => output.ToString().Split(text).Length - 1;
+
+    [Fact]
+    public void store_goes_back_to_the_last_panel_sent()
+    {
+        PlayerPrefs.SetInt("first_time", 1);
+        GameManager1.make_weapon_selection = true;
+        var menu = launch();
+        var shop = menu.store_panel.GetComponent<store>();
+        Assert.False(GameManager1.make_weapon_selection);
+        shown(false, menu.main_menu_panel);
+        shop.back_of_store_pressed();
+        shown(true, menu.main_menu_panel);
+        shown(false, menu.store_panel);
+
+        menu.setting_btn_pressed();
+        menu.medi_air_add_pressed();
+        shown(true, menu.store_panel, menu.adv_panel);
+        Assert.Same(menu.setting_menu_panel, shop.prev_panel);
+        menu.back_of_setting_pressed();
+        menu.medi_air_add_pressed();
+        Assert.Same(menu.main_menu_panel, shop.prev_panel);
+        menu.play_btn_presssed();
+        menu.medi_air_add_pressed();
+        Assert.Same(menu.level_selection_panel, shop.prev_panel);
+        menu.level_btn_pressed(1);
+        menu.medi_air_add_pressed();
+        shown(false, menu.adv_panel);
+        Assert.Same(menu.Weapon_Selection, shop.prev_panel);
+    }
+
+    [Fact]
+    public void share_opens_a_mail_carrying_the_store_link()
+    {
+        launch().share_game();
+        Assert.Contains("open mailto:?body=" + System.Uri.EscapeDataString(links.rate_us_link), output.ToString());
+    }
+
+    [Fact]
+    public void ads_show_on_mission_and_release_buttons_and_stay_unpaid()
+    {
+        var menu = launch();
+        menu.mission_btn_pressed(0);
+        menu.setting_btn_pressed();
+        menu.exit();
+        menu.level_btn_pressed(1);
+        Assert.Equal(4, printed("ad shown"));
+        read_date.dev_release = false;
+        menu.setting_btn_pressed();
+        menu.exit();
+        menu.level_btn_pressed(1);
+        menu.remove_ads();
+        Assert.Contains("unpaid", output.ToString());
+        menu.mission_btn_pressed(0);
+        Assert.Equal(5, printed("ad shown"));
+    }
+
+    [Fact]
+    public void click_sounds_until_sound_is_muted_in_this_run_or_a_later_one()
+    {
+        var menu = launch();
+        foreach (var press in new[] { "play_btn_presssed", "mission_btn_pressed", "level_btn_pressed", "back_of_level_selection_pressed", "back_of_mission_pressed", "setting_btn_pressed", "back_of_setting_pressed", "rate_us_btn_pressed", "more_game_pressed" })
+            menu.SendMessage(press, 1);
+        menu.music_clicked(menu.settings_music_btn[0]);
+        menu.sound_clicked(menu.settings_sound_btn[0]);
+        Assert.Equal(11, printed("sound played"));
+        menu.play_btn_presssed();
+        launch().play_btn_presssed();
+        Assert.Equal(11, printed("sound played"));
+    }
 }
