@@ -16,6 +16,7 @@ public class main_menu_1 : MonoBehaviour
     int level_no;//level number that user will select
 
     Color default_color;
+    bool default_color_captured;
 
     GameObject ads_obj;
     bool once;
@@ -32,9 +33,6 @@ public class main_menu_1 : MonoBehaviour
     {
         set_player_prefs();
 
-        // This runs before the HasKey check below, so "yes_no_rate_us" always exists by then and
-        // always holds 1 at startup.
-        PlayerPrefs.SetInt("yes_no_rate_us", 1);
         if (!PlayerPrefs.HasKey("first_time"))
         {
             PlayerPrefs.SetInt("first_time", 1);
@@ -48,8 +46,7 @@ public class main_menu_1 : MonoBehaviour
 
 
 
-        // The key is always set by this point, so this branch does not run and the -1 value is not
-        // written here.
+        // A first launch stores -1: no answer yet.
         if (!PlayerPrefs.HasKey("yes_no_rate_us"))
         {
             PlayerPrefs.SetInt("yes_no_rate_us", -1);//-1 for no answer  0 for user doesnt want to rate 1 for user want  to rate game 
@@ -265,12 +262,11 @@ public class main_menu_1 : MonoBehaviour
 
     public void music_clicked(GameObject button_clicked)
     {
-        // The "btn_color" key persists, so default_color is captured only on the first click ever;
-        // in later sessions it stays at its default value, which is then written to both buttons.
-        if (!PlayerPrefs.HasKey("btn_color"))
+        // The buttons' own colour is captured at the first click of each run.
+        if (!default_color_captured)
         {
             default_color = button_clicked.GetComponent<Image>().color;
-            PlayerPrefs.SetInt("btn_color", 1);
+            default_color_captured = true;
         }
 
 
@@ -299,12 +295,12 @@ public class main_menu_1 : MonoBehaviour
 
     public void sound_clicked(GameObject sound_btnClicked)
     {
-        // Uses the same "btn_color" key as music_clicked, so whichever of the two is clicked first
+        // Shares the capture with music_clicked, so whichever of the two is clicked first in a run
         // captures the colour for both.
-        if (!PlayerPrefs.HasKey("btn_color"))
+        if (!default_color_captured)
         {
             default_color = sound_btnClicked.GetComponent<Image>().color;
-            PlayerPrefs.SetInt("btn_color", 1);
+            default_color_captured = true;
 
         }
 
