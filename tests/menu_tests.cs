@@ -188,4 +188,53 @@ public class menu_tests
         launch().play_btn_presssed();
         Assert.Equal(11, printed("sound played"));
     }
+
+    [Fact]
+    public void exit_asks_to_rate_once_then_follows_the_answer()
+    {
+        bool quit = false;
+        Application.quitting += () => quit = true;
+        var menu = launch();
+        menu.exit();
+        menu.yes_or_no(2);
+        shown(true, menu.want_to_rate);
+        menu.exit();
+        shown(true, menu.share_panel);
+        menu.yes_or_no(1);
+        Assert.Equal(1, PlayerPrefs.GetInt("yes_no_rate_us"));
+        shown(true, menu.rate_us_panel);
+
+        menu = launch();
+        menu.exit();
+        shown(true, menu.rate_us_panel);
+        menu.yes_or_no(0);
+        Assert.True(quit && PlayerPrefs.GetInt("yes_no_rate_us") == 0);
+        menu = launch();
+        menu.exit();
+        shown(true, menu.share_panel);
+        shown(false, menu.rate_us_panel, menu.want_to_rate);
+
+        PlayerPrefs.SetInt("yes_no_rate_us", 1);
+        menu = launch();
+        menu.rate_us_btn_pressed();
+        menu.exit();
+        shown(true, menu.share_panel);
+        shown(false, menu.rate_us_panel);
+        quit = false;
+        menu.share_close_main_menu_pressed();
+        Assert.True(quit);
+    }
+
+    [Fact]
+    public void relaunched_settings_keep_the_other_button_in_its_own_colour()
+    {
+        var menu = launch();
+        menu.music_clicked(menu.settings_music_btn[0]);
+        menu = launch();
+        var own = menu.settings_music_btn[1].GetComponent<Image>().color;
+        menu.music_clicked(menu.settings_music_btn[0]);
+        menu.sound_clicked(menu.settings_sound_btn[0]);
+        Assert.Equal(own, menu.settings_music_btn[1].GetComponent<Image>().color);
+        Assert.Equal(own, menu.settings_sound_btn[1].GetComponent<Image>().color);
+    }
 }
