@@ -37,11 +37,14 @@ public class menu_tests
         shown(false, menu.main_menu_panel);
         PlayerPrefs.SetInt("total_coins", 9);
         PlayerPrefs.SetString("Music", "yes");
+        PlayerPrefs.SetString("Sound", "yes");
         menu = launch();
         Assert.Equal(9, PlayerPrefs.GetInt("total_coins"));
         shown(true, menu.main_menu_panel, menu.adv_panel);
         menu.music_clicked(menu.settings_music_btn[0]);
         Assert.Equal("no", PlayerPrefs.GetString("Music"));
+        menu.sound_clicked(menu.settings_sound_btn[0]);
+        Assert.Equal("no", PlayerPrefs.GetString("Sound"));
         menu = menu_scene.build();
         menu.env_obj = null;
         menu.SendMessage("Start");
