@@ -135,16 +135,16 @@ public class main_menu_1 : MonoBehaviour
     /// <summary>
     /// 1 means the user agrees to rate, 0 means they decline; other values do nothing.
     /// </summary>
-    public void yes_or_no(int temp)
+    public void yes_or_no(int answer)
     {
-        if(temp == 1)
+        if(answer == 1)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 1);
             show_pop_up();
         }
 
-        else if(temp == 0)
+        else if(answer == 0)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 0);
@@ -213,9 +213,9 @@ public class main_menu_1 : MonoBehaviour
         Camera.main.SendMessage("Click");
     }
 
-    public void mission_btn_pressed(int mission_no1)
+    public void mission_btn_pressed(int mission_no_pressed)
     {
-        mission_no = mission_no1;
+        mission_no = mission_no_pressed;
         level_selection_panel.SetActive(true);
         show_ads();
         Camera.main.SendMessage("Click");
@@ -377,8 +377,8 @@ public class main_menu_1 : MonoBehaviour
     public void share_game()
     {
         // FindObjectOfType returns null if no Share component is in the scene.
-        Share a = (Share)FindObjectOfType(typeof(Share));
-        a.share_game();//in main_menu
+        Share share = (Share)FindObjectOfType(typeof(Share));
+        share.share_game();//in main_menu
     }
 
     public void share_close_main_menu_pressed()
